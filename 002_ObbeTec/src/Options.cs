@@ -628,14 +628,14 @@ namespace ObbeTec
                     return Boolean.TryParse(value, out gradientPreProcessing);
 
                 // Color.FromName accepts any text without failing; an unknown name yields a color
-                // that keeps the name but is not a known color. Both color cases leave the switch
-                // with break instead of returning.
+                // that keeps the name but is not a known color, so it is set and refused like a
+                // bad value above.
                 case "contourColor":
                     contourColor = Color.FromName(value);
-                    break;
+                    return contourColor.IsKnownColor;
                 case "maximumColor":
                     maximumColor = Color.FromName(value);
-                    break;
+                    return maximumColor.IsKnownColor;
 
                 case "MarginEdit":
                     return int.TryParse(value, out MarginEdit);
@@ -662,7 +662,7 @@ namespace ObbeTec
                     return Boolean.TryParse(value, out watershedMarksCB);
             }
 
-            // Reached for any name not listed above and after either color case.
+            // Reached for any name not listed above.
             return false;
         }
 
