@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
@@ -353,8 +354,7 @@ namespace ObbeTec
             writer.WriteElementString("useBlackMaskCB", useBlackMaskCB.ToString());
             writer.WriteElementString("MarginEdit", MarginEdit.ToString());
             // Color.Name gives the plain name for known colors such as Blue. A color built from
-            // ARGB values is written as its hex value, which Color.FromName in LoadConfig does not
-            // turn back into the same color, so only known colors read back unchanged.
+            // ARGB values is written as its hex value, which LoadConfig reads back as that value.
             writer.WriteElementString("maximumColor", maximumColor.Name);
             writer.WriteElementString("contourColor", contourColor.Name);
             writer.WriteElementString("autoSave", autoSave.ToString());
@@ -392,6 +392,7 @@ namespace ObbeTec
             // read. If the file has none, listvalue[0] is null and the first lookup below throws
             // NullReferenceException.
             XmlNodeList listvalue = doc.GetElementsByTagName("VALRIDOR");
+            int argb;
 
             // Each setting is read only if its element is present, so an absent element keeps the
             // value already in memory. Text that does not convert makes Convert throw, leaving the
@@ -484,10 +485,12 @@ namespace ObbeTec
                 gradientPreProcessing = Convert.ToBoolean(listvalue[0]["gradientPreProcessing"].InnerText);
 
             if (listvalue[0].SelectSingleNode("contourColor") != null)
-                contourColor = Color.FromName(listvalue[0]["contourColor"].InnerText);
+                contourColor = int.TryParse(listvalue[0]["contourColor"].InnerText, NumberStyles.HexNumber, null, out argb)
+                    ? Color.FromArgb(argb) : Color.FromName(listvalue[0]["contourColor"].InnerText);
 
             if (listvalue[0].SelectSingleNode("maximumColor") != null)
-                maximumColor = Color.FromName(listvalue[0]["maximumColor"].InnerText);
+                maximumColor = int.TryParse(listvalue[0]["maximumColor"].InnerText, NumberStyles.HexNumber, null, out argb)
+                    ? Color.FromArgb(argb) : Color.FromName(listvalue[0]["maximumColor"].InnerText);
 
             if (listvalue[0].SelectSingleNode("MarginEdit") != null)
                 MarginEdit = Convert.ToInt32(listvalue[0]["MarginEdit"].InnerText);
@@ -724,9 +727,7 @@ namespace ObbeTec
             output += "watershedImmersionCB : " + watershedImmersionCB.ToString() + "\n";
             output += "NumberObj : " + NumberObj.ToString() + "\n";
             output += "ProgressBar : " + ProgressBar.ToString() + "\n";
-            // List<string>.ToString returns the type name, so this line shows the list's type
-            // rather than its messages.
-            output += "outputMsg : " + outputMsg.ToString() + "\n";
+            output += "outputMsg : " + String.Join("\n", outputMsg) + "\n";
             return output;
         }
     }
