@@ -19,7 +19,7 @@ namespace VALRIDOR_console
                 ObbeTec.Options.LoadConfig("VALRIDOR_options.xml");
                 // run
                 gRes = new ObbeTec.ObbeTec(true);
-                VALRIDORConfigForm config = new ObbeTec.VALRIDORConfigForm(gRes);
+                new ObbeTec.VALRIDORConfigForm(gRes);
                 // save output
                 gRes.SaveConsoleResult();
             }
